@@ -374,7 +374,7 @@ public class KinkKong : MonoBehaviour {
 
 		float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
 
-		AudioManager.instance.Audio2FromString("\tTroll01_Attack_05", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+		AudioManager.instance.Audio2FromString("Troll01_Attack_05", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
 	}
 
 	public void FireFace(){
