@@ -361,10 +361,12 @@ public class KinkKong : MonoBehaviour {
 
 	void MordaArgh(){
 		AnimMorda.Play ("Morda",0,0);
-		float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
-		
-		// Volume falls linearly with distance: 25 units gives 0.5, and 50 or more gives 0 or less.
-		AudioManager.instance.Audio3FromString("Troll01_Groan_01", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+		if (Master.instance != null) {
+			float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
+			
+			// Volume falls linearly with distance: 25 units gives 0.5, and 50 or more gives 0 or less.
+			AudioManager.instance.Audio3FromString("Troll01_Groan_01", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+		}
 	}
 
 
@@ -372,9 +374,11 @@ public class KinkKong : MonoBehaviour {
 	
 		AnimMorda.Play ("Atak",0,0);
 
-		float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
+		if (Master.instance != null) {
+			float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
 
-		AudioManager.instance.Audio2FromString("Troll01_Attack_05", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+			AudioManager.instance.Audio2FromString("Troll01_Attack_05", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+		}
 	}
 
 	public void FireFace(){
@@ -401,8 +405,10 @@ public class KinkKong : MonoBehaviour {
 			}
 			GunFace[id].gameObject.SetActive(true);
 
-			float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
-			AudioManager.instance.Audio3FromString("weap", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 40);
+			if (Master.instance != null) {
+				float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
+				AudioManager.instance.Audio3FromString("weap", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 40);
+			}
 
 			// Set before every spawn. Face shots use 1 and arm shots use 0.
 			LewelSpawn.instance.RodzajAmmo = 1;
@@ -442,8 +448,10 @@ public class KinkKong : MonoBehaviour {
 			}
 			GubReka[id].gameObject.SetActive(true);
 
-			float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
-			AudioManager.instance.Audio3FromString("weap", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 40);
+			if (Master.instance != null) {
+				float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
+				AudioManager.instance.Audio3FromString("weap", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 40);
+			}
 
 			LewelSpawn.instance.RodzajAmmo = 0;
 				

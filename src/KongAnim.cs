@@ -18,9 +18,11 @@ public class KongAnim : MonoBehaviour {
 		
 		AnimMorda.Play ("Morda");
 		
-		float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
-		
-		AudioManager.instance.Audio3FromString("Troll01_Groan_01", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+		if (Master.instance != null) {
+			float OdlOdPlay = Vector3.Distance(Master.instance.Player.position,transform.position);
+			
+			AudioManager.instance.Audio3FromString("Troll01_Groan_01", Random.Range(0.89f, 1.23f), 1 - OdlOdPlay / 50);
+		}
 	}
 
 

@@ -95,6 +95,11 @@ public class GraTests {
 		Seria(s.Model, "FaceAtak", s.Kong.GunFace, 30, 1);
 		Assert.Contains("Troll01_Attack_05", AudioManager.instance.Audio2.played);
 		Seria(s.Model, "ArmAtak", s.Kong.GubReka, 20, 0);
+
+		// With no master the bursts still fire, without the sounds measured from the player.
+		Master.instance = null;
+		Seria(s.Model, "FaceAtak", s.Kong.GunFace, 30, 1);
+		Seria(s.Model, "ArmAtak", s.Kong.GubReka, 20, 0);
 	}
 
 	static void Seria(GameObject model, string zdarzenie, Transform[] lufy, int strzaly, int rodzajAmmo) {
@@ -132,6 +137,10 @@ public class GraTests {
 		Assert.NotEqual(spoczynek, kamera.position);
 		Engine.Run(1);
 		Assert.Equal(spoczynek, kamera.position);
+
+		Master.instance = null;
+		s.Model.SendMessage("MordaArgh");
+		Assert.Equal("Morda", s.Kong.AnimMorda.state);
 	}
 
 	[Fact]
