@@ -4,11 +4,6 @@ public class BtnClosZaMKasy : MonoBehaviour
 {
     public static BtnClosZaMKasy instance;
 
-    public BtnClosZaMKasy()
-    {
-
-    }
-
     private void Start()
     {
         instance = this;

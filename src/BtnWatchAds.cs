@@ -4,10 +4,6 @@ public class BtnWatchAds : MonoBehaviour
 {
      public GameObject CalyButton;
     public static BtnWatchAds instance;
-    public BtnWatchAds()
-    {
-
-    }
 
     private void Start()
     {
